@@ -1,0 +1,5 @@
+/// <summary>
+/// Has no members; nothing shown creates or uses it.
+/// </summary>
+internal class EmptyMarker {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GlobalVars : MonoBehaviour {
+
+	public static Players players;
+
+}

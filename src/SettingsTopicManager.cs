@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SettingsTopicManager : TopicManager 
+{
+    void Start()
+    {
+        SetUnlockedTopics(false);
+    }
+}

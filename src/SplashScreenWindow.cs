@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class SplashScreenWindow : MonoBehaviour 
+{
+	void Start ()
+	{
+        SerialKey.ValidateAtStartup();
+    }
+	
+	void Update () 
+	{
+
+	}
+}
