@@ -6,7 +6,7 @@ public class BackToLanguageButton : MonoBehaviour {
 
     void OnClick()
     {
-        // Always switches to window 0, whatever window is showing.
-        windowManager.GetComponent<WindowManager>().changeWindow(0);
+        // Always switches to window 1, language selection, whatever window is showing.
+        windowManager.GetComponent<WindowManager>().changeWindow(1);
     }
 }

@@ -23,12 +23,17 @@ public class GameLoader : MonoBehaviour {
     {
         if (www != null)
         {
-            // The finished download is only cached, not parsed. With no cached copy, setURL parses
-            // nothing until a later call finds the saved copy.
+            // The finished download is cached, and the saved copy is parsed when setURL found no
+            // cached copy to parse.
             if (www.isDone)
             {
                 saveToFile(www.text);
                 www = null;
+                if (!loaded)
+                {
+                    loaded = true;
+                    wordParser(loadFromFile(url));
+                }
             }
         }
 	}
@@ -36,6 +41,7 @@ public class GameLoader : MonoBehaviour {
     public void setURL(string gameURL) 
     {
         url = gameURL;
+        loaded = false;
         string file = PlayerPrefs.GetString(url);
 
         // The cached copy is parsed immediately. The download below still runs to refresh the

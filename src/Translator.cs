@@ -48,7 +48,7 @@ public class Translator : MonoBehaviour
         infoText.GetComponent<UILabel>().text = translation[8];
 		gameSettingsHelpLabel.GetComponent<UILabel>().text = translation[9];
 		
-        for (int i = topicsTrans.Length - 1, ii = 0; ii < i; ii++)
+        for (int i = topicsTrans.Length, ii = 0; ii < i; ii++)
         {
             topicLabels[ii].GetComponent<UILabel>().text = topicsTrans[ii];
         }
