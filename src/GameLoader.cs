@@ -99,10 +99,11 @@ public class GameLoader : MonoBehaviour {
         for (int i = 2; i <= 3; i++) {
             for (int j = 1; j <= length; j++)
             {
-                startIndex = xml.IndexOf("<gs:cell row='" + i + "' col='" + j + "'>");
+                string openingTag = "<gs:cell row='" + i + "' col='" + j + "'>";
+                startIndex = xml.IndexOf(openingTag);
                 if(startIndex >= 0) {
                     endIndex = xml.IndexOf("</gs:cell>", startIndex);
-                    startIndex += 25;
+                    startIndex += openingTag.Length;
                     count = endIndex - startIndex;
                     text = xml.Substring(startIndex, count);
                     string[] array = text.Split(charSpilt, System.StringSplitOptions.RemoveEmptyEntries);

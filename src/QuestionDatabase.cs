@@ -7,7 +7,7 @@ public class QuestionDatabase : MonoBehaviour
     public List<Question> questions;
     public GameObject[] topicLabel;
 
-    List<int> topicsOutOfQuestions = new List<int>();
+    List<(int, Question.Type)> topicsOutOfQuestions = new List<(int, Question.Type)>();
 
     int currentQuestionID = 0;
     int howManyTimeRolled = 0;
@@ -173,7 +173,7 @@ public class QuestionDatabase : MonoBehaviour
     private void ResetPickedQuestions()
     {
         pickedQuestions = new List<Question>();
-        topicsOutOfQuestions = new List<int>();
+        topicsOutOfQuestions = new List<(int, Question.Type)>();
         currentQuestionID = 0;
         howManyTimeRolled = 0;
     }
@@ -186,7 +186,7 @@ public class QuestionDatabase : MonoBehaviour
         List<int> freeTopics = new List<int>();
         foreach (int i in topics)
         {
-            if (!topicsOutOfQuestions.Contains(i))
+            if (!topicsOutOfQuestions.Contains((i, player)))
             {
                 freeTopics.Add(i);                
             }
@@ -243,13 +243,15 @@ public class QuestionDatabase : MonoBehaviour
 
         if (freeQuestions.Count == 0)
         {
-            topicsOutOfQuestions.Add(topicOfPick);
+            topicsOutOfQuestions.Add((topicOfPick, player));
             Debug.Log("Added topic to topicsOutOfQuestions list");
+            RandomQuestion(topics, type);
+            return;
         }
         else if (freeQuestions.Count == 1)
         {
             q_string = freeQuestions.First().question;
-            topicsOutOfQuestions.Add(topicOfPick);
+            topicsOutOfQuestions.Add((topicOfPick, player));
             Debug.Log("Took last question and added topic to topicsOutOfQuestions list");
         }
         else

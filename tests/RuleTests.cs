@@ -72,11 +72,16 @@ public class RuleTests : SceneTest
     }
 
     [Fact]
-    public void Picking_ATopicOutOfQuestionsGivesNoMore()
+    public void Picking_ATopicOutOfQuestionsGivesNoMore_OneWithNoneGivesNoBlank()
     {
+        Web((1, "<gs:cell row='1' col='1'>flag_fi</gs:cell><gs:cell row='2' col='1'>" + SheetsURL + "2/public/values</gs:cell>"
+                + "<gs:cell row='3' col='1'>yes</gs:cell>"),
+            (2, "<gs:cell row='1' col='1'>A;B;C</gs:cell><gs:cell row='1' col='2'>t0;t1;t2;t3;t4;t5;t6;t7;t8;t9</gs:cell>"
+                + "<gs:cell row='2' col='3'>Q1;Q2</gs:cell>"));
         QuestionDatabase database = Loaded();
-        database.randomQuestions(Question.Type.Young, 3, new List<int> { 0 });
+        database.randomQuestions(Question.Type.Young, 3, new List<int> { 0, 2 });
         var picked = Roll(database, 3);
+        Assert.All(picked, p => Assert.Equal(2, p.topic));
         Assert.NotEqual(picked[0].text, picked[1].text);
         Assert.Equal(picked[1].text, picked[2].text);
         Assert.Contains("current question id bigger", log.ToString());
