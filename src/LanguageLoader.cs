@@ -74,9 +74,9 @@ public class LanguageLoader : MonoBehaviour
             for (int i = 0; i < 3; i++)
             {
                 string country = languageInfo[i, 0];
-                string countryShort = languageInfo[i, 1];
-                string nextRoundMSG = languageInfo[i, 2];
-                flags[i].GetComponent<FlagButton>().initialize(country, countryShort, nextRoundMSG);
+                string address = languageInfo[i, 1];
+                string inUse = languageInfo[i, 2];
+                flags[i].GetComponent<FlagButton>().initialize(country, address, inUse);
             }
 
         flagLoaded = true;
