@@ -7,7 +7,7 @@ public class LastQuestionButton : MonoBehaviour
     void OnClick()
     {
         // Steps back to the previous question in the database.
-        QuestionDatabase dtb = (QuestionDatabase)this.QuestionDatabase.GetComponent(typeof(QuestionDatabase));
+        QuestionDatabase dtb = this.QuestionDatabase.GetComponent<QuestionDatabase>();
         dtb.lastQuestion();
     }
 }

@@ -8,7 +8,7 @@ public class NewQuestionButton : MonoBehaviour
 
     void OnClick()
     {
-        QuestionDatabase dtb = (QuestionDatabase)this.QuestionDatabase.GetComponent(typeof(QuestionDatabase));
+        QuestionDatabase dtb = this.QuestionDatabase.GetComponent<QuestionDatabase>();
         // The question is rolled before the draw starts, because each ball reads the current topic
         // in its Initialize.
         dtb.rollNextQuestion();

@@ -6,7 +6,7 @@ public class NextQuestionButton : MonoBehaviour
 
     void OnClick()
     {
-        QuestionDatabase dtb = (QuestionDatabase)this.QuestionDatabase.GetComponent(typeof(QuestionDatabase));
+        QuestionDatabase dtb = this.QuestionDatabase.GetComponent<QuestionDatabase>();
         // Advances to the next question in the database.
         dtb.nextQuestion();
     }
