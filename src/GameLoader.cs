@@ -133,8 +133,7 @@ public class GameLoader : MonoBehaviour {
             }
         }
 
-        QuestionDatabase tempDatabase = questionDatabase.GetComponent<QuestionDatabase>();
-        tempDatabase.receiveQuestionData(tempQuestionList);
+        questionDatabase.GetComponent<QuestionDatabase>().receiveQuestionData(tempQuestionList);
 
         Debug.Log("questions sent to db. count: " + tempQuestionList.Count);
 
@@ -143,8 +142,7 @@ public class GameLoader : MonoBehaviour {
 
     string loadFromFile(string fileAddress) 
     {
-        string file = PlayerPrefs.GetString(fileAddress);
-        return file;
+        return PlayerPrefs.GetString(fileAddress);
     }
 
     void saveToFile(string xml) 

@@ -62,11 +62,7 @@ public class LanguageLoader : MonoBehaviour
 
                     substring = xml.Substring(start, size);
                 }
-                int first = j - 1;
-
-                int second = i - 1;
-
-                languageInfo[first, second] = substring;
+                languageInfo[j - 1, i - 1] = substring;
             }
         }
         if (!flagLoaded)
@@ -86,8 +82,7 @@ public class LanguageLoader : MonoBehaviour
 
     string loadFromFile(string fileAddress)
     {
-        string loadedString = PlayerPrefs.GetString(fileAddress);
-        return loadedString;
+        return PlayerPrefs.GetString(fileAddress);
     }
 
     void saveToFile(string xml)

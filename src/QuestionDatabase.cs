@@ -138,16 +138,12 @@ public class QuestionDatabase : MonoBehaviour
 
     public int getCurrentTopicInt()
     {
-        int topicInt = CurrentQuestion().topic;
-
-        return topicInt;
+        return CurrentQuestion().topic;
     }
 
     public Question.Type getCurrentPlayer()
     {
-        Question.Type player = CurrentQuestion().type;
-
-        return player;
+        return CurrentQuestion().type;
     }
 
     public Question.Type getQuestionType()
